@@ -15,9 +15,9 @@ namespace Agilent.B1500.Nls
       {
         return new ApplicationException(String.Empty, e);
       }
-      ApplicationException ied = (e.InnerException != null) ?
+      ApplicationException inner = (e.InnerException != null) ?
           new ApplicationException(e.InnerException.ToString()) : null;
-      return new ApplicationException(e.NlsMessage.Id + ": " + e.Message, ied);
+      return new ApplicationException(e.NlsMessage.Id + ": " + e.Message, inner);
     }
 
     /// <summary>
@@ -37,9 +37,9 @@ namespace Agilent.B1500.Nls
       {
         return new ApplicationException(String.Empty, e);
       }
-      ApplicationException ied = (e.InnerException != null) ?
+      ApplicationException inner = (e.InnerException != null) ?
           new ApplicationException(e.InnerException.ToString()) : null;
-      return new ApplicationException(e.Message, ied);
+      return new ApplicationException(e.Message, inner);
     }
   }
 }
