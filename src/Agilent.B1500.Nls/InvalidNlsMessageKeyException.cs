@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using System.Runtime.Serialization;
 
 namespace Agilent.B1500.Nls
